@@ -46,6 +46,19 @@ namespace LoksimControl
         [System.Runtime.InteropServices.DispIdAttribute(6)]
         void SendKey([System.Runtime.InteropServices.InAttribute()] int KeyIndex);
     }
+    
+    [System.Runtime.InteropServices.ComImportAttribute()]
+    [System.Runtime.InteropServices.GuidAttribute("35F2D309-C825-4FAD-BEE7-CA6F5E51101A")]
+    [System.Runtime.InteropServices.CoClassAttribute(typeof(LoksimAutoServerClass))]
+    public interface LoksimAutoServer : ILoksimAutoServer, ILoksimAutoServerEvents_Event
+    {
+    }
+    
+    [System.Runtime.InteropServices.ComImportAttribute()]
+    [System.Runtime.InteropServices.GuidAttribute("EC0B0BD3-A000-41B0-A325-C84F27EA5E54")]
+    public interface ILoksimAutoServerEvents
+    {
+    }
 
     [System.Runtime.InteropServices.ComSourceInterfacesAttribute("LoksimControl.ILoksimAutoServerEvents\0\0")]
     [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
@@ -81,6 +94,11 @@ namespace LoksimControl
         public virtual extern void SendKey([System.Runtime.InteropServices.InAttribute()] int KeyIndex);
     }
     
+    [System.Runtime.InteropServices.ComEventInterfaceAttribute(typeof(ILoksimAutoServerEvents), typeof(ILoksimAutoServerEvents_EventProvider))]
+    public interface ILoksimAutoServerEvents_Event
+    {
+    }
+    
     internal sealed partial class ILoksimAutoServerEvents_EventProvider : ILoksimAutoServerEvents_Event, System.IDisposable
     {
         
@@ -109,6 +127,18 @@ namespace LoksimControl
         {
             this.Finalize();
             System.GC.SuppressFinalize(this);
+        }
+        
+        public void Finalize()
+        {
+            if ((this.m_ConnectionPoint != null))
+            {
+                foreach (ILoksimAutoServerEvents_SinkHelper sink in this.m_aEventSinkHelpers)
+                {
+                    this.m_ConnectionPoint.Unadvise(sink.m_dwCookie);
+                }
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+            }
         }
     }
 }

@@ -110,11 +110,8 @@ namespace LoksimControl
         
         private void Init()
         {
-            System.Runtime.InteropServices.UCOMIConnectionPoint tmp = null;
-            System.Guid tmp0 = new System.Guid(new byte[] { 211, 11, 11, 236, 0, 160, 176, 65, 163, 37, 200, 79, 39, 234, 94, 84 });
-            System.Guid g = tmp0;
-            this.m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
-            this.m_ConnectionPoint = ((System.Runtime.InteropServices.UCOMIConnectionPoint)(tmp));
+            System.Guid g = typeof(ILoksimAutoServerEvents).GUID;
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref g, out this.m_ConnectionPoint);
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
 
